@@ -60,7 +60,7 @@ public class TreasureMan : MonoBehaviour {
 	{
 		for( int i = 0;i < treasureNum ;i++)
 		{
-			
+			treasureList[i] = 0;
 		}
 	}
 }
