@@ -180,6 +180,16 @@ public class ComponentTests : Play
     }
 
     [Fact]
+    public void WalkButtonLeavesTheCatchToTheDoubleTap()
+    {
+        StartGame(1);
+        new GameObject("WalkButton").AddComponent<WalkButton>();
+        Until(() => Visible("ItemMover(Clone)") && Math.Abs(X("ItemMover(Clone)") - X("Player")) < 60, 30);
+        Host.Wait(1);
+        Assert.DoesNotContain("sound ITEMGET", Log);
+    }
+
+    [Fact]
     public void FpsShowsTheFrameRate()
     {
         Boot();

@@ -115,7 +115,7 @@ public class WalkButton : MonoBehaviour {
 				canCatch = true;
 			}
 			// This is sent every frame with true or false while an item exists.
-			item.SendMessage("Catch",canCatch);
+			item.SendMessage("SetCatchState",canCatch);
 		}
 
 	}
