@@ -91,7 +91,7 @@ namespace UnityEngine
     {
         public Vector3 localPosition;
         public Vector3 localScale = new Vector3(1, 1, 1);
-        public Vector3 eulerAngles;
+        Vector3 rotation;
         Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
 
@@ -120,7 +120,7 @@ namespace UnityEngine
             if (value != null) value.children.Add(this);
         }
 
-        public void Rotate(Vector3 eulers) { eulerAngles = eulerAngles + eulers; }
+        public void Rotate(Vector3 eulers) { rotation = rotation + eulers; }
     }
 
     public class Behaviour : Component

@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public static class World
     {
-        public class Call
+        internal class Call
         {
             public MonoBehaviour target;
             public string method;
@@ -270,7 +270,7 @@ namespace UnityEngine
                 return copy;
             }
             Type type = value?.GetType();
-            if (type == null || !type.IsClass || value is string || value is Delegate || (type.Attributes & TypeAttributes.Serializable) == 0) return value;
+            if (type == null || !type.IsClass || value is string || value is Delegate || !type.IsDefined(typeof(SerializableAttribute), false)) return value;
             object instance = Activator.CreateInstance(type, true);
             foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public)) field.SetValue(instance, CopyValue(field.GetValue(value), map));
             return instance;

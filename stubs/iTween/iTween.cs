@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-    public enum LoopType { none, pingPong }
+    public enum LoopType { pingPong }
 
     bool scaling, pingPong;
     Vector3 from, to;
