@@ -14,25 +14,19 @@ public class ComponentTests : Play
     {
         Boot();
         var pages = new GameObject("Pages").AddComponent<PageMan>();
-        Func<float> x = () => pages.transform.position.x;
-        Host.Drag(500, 480, 100, 480);
-        Host.Wait(1);
-        Assert.Equal(-640, x());
-        Host.Drag(100, 480, 400, 480);
-        Host.Wait(1);
-        Assert.Equal(-640, x());
-        Host.Drag(500, 480, 100, 480);
-        Host.Wait(1);
-        Host.Drag(500, 480, 100, 480);
-        Host.Wait(1);
-        Assert.Equal(-1280, x());
-        Host.Drag(100, 480, 500, 480);
-        Host.Wait(1);
-        Host.Drag(100, 480, 500, 480);
-        Host.Wait(1);
-        Host.Drag(100, 480, 500, 480);
-        Host.Wait(1);
-        Assert.Equal(0, x());
+        Func<float, float, float> drag = (from, to) =>
+        {
+            Host.Drag(from, 480, to, 480);
+            Host.Wait(1);
+            return pages.transform.position.x;
+        };
+        Assert.Equal(-640, drag(500, 100));
+        Assert.Equal(-640, drag(100, 400));
+        drag(500, 100);
+        Assert.Equal(-1280, drag(500, 100));
+        drag(100, 500);
+        drag(100, 500);
+        Assert.Equal(0, drag(100, 500));
     }
 
     [Fact]

@@ -48,9 +48,10 @@ namespace UnityEngine
             levelToLoad = null;
             Input.held = Input.down = Input.up = false;
             Random.generator = new System.Random(seed);
-            var fields = game.GetTypes().SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-                .Where(f => !f.IsLiteral && !f.IsInitOnly && !f.FieldType.IsGenericParameter && !f.DeclaringType.ContainsGenericParameters);
-            if (statics == null) statics = fields.ToDictionary(f => f, f => f.GetValue(null));
+            if (statics == null)
+                statics = game.GetTypes().SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                    .Where(f => !f.IsLiteral && !f.IsInitOnly && !f.FieldType.IsGenericParameter && !f.DeclaringType.ContainsGenericParameters)
+                    .ToDictionary(f => f, f => f.GetValue(null));
             foreach (var pair in statics) pair.Key.SetValue(null, pair.Value);
         }
 
@@ -276,35 +277,37 @@ namespace UnityEngine
             return instance;
         }
 
-        internal static IEnumerable<Collider> Colliders()
+        internal static List<Collider> Colliders()
         {
             return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Collider>()).ToList();
         }
 
-        // The collider's box in x and y, and its depth.
-        internal static bool Holds(Collider c, float x, float y, out float z)
+        // The collider's box: its centre in x and y, its depth, and its half width and height.
+        static (float x, float y, float z, float halfWidth, float halfHeight) Box(Collider c)
         {
             var box = (BoxCollider)c;
             Vector3 scale = c.transform.localScale, at = c.transform.position;
-            float cx = at.x + box.center.x * scale.x, cy = at.y + box.center.y * scale.y;
-            z = at.z + box.center.z * scale.z;
-            return Math.Abs(x - cx) <= Math.Abs(box.size.x * scale.x) / 2 && Math.Abs(y - cy) <= Math.Abs(box.size.y * scale.y) / 2;
+            return (at.x + box.center.x * scale.x, at.y + box.center.y * scale.y, at.z + box.center.z * scale.z,
+                Math.Abs(box.size.x * scale.x) / 2, Math.Abs(box.size.y * scale.y) / 2);
+        }
+
+        internal static bool Holds(Collider c, float x, float y, out float z)
+        {
+            var box = Box(c);
+            z = box.z;
+            return Math.Abs(x - box.x) <= box.halfWidth && Math.Abs(y - box.y) <= box.halfHeight;
         }
 
         static bool Overlap(Collider a, Collider b)
         {
-            var boxA = (BoxCollider)a;
-            var boxB = (BoxCollider)b;
-            Vector3 sa = a.transform.localScale, sb = b.transform.localScale, pa = a.transform.position, pb = b.transform.position;
-            float dx = Math.Abs(pa.x + boxA.center.x * sa.x - pb.x - boxB.center.x * sb.x);
-            float dy = Math.Abs(pa.y + boxA.center.y * sa.y - pb.y - boxB.center.y * sb.y);
-            return dx <= (Math.Abs(boxA.size.x * sa.x) + Math.Abs(boxB.size.x * sb.x)) / 2
-                && dy <= (Math.Abs(boxA.size.y * sa.y) + Math.Abs(boxB.size.y * sb.y)) / 2;
+            var boxA = Box(a);
+            var boxB = Box(b);
+            return Math.Abs(boxA.x - boxB.x) <= boxA.halfWidth + boxB.halfWidth && Math.Abs(boxA.y - boxB.y) <= boxA.halfHeight + boxB.halfHeight;
         }
 
         static void Collisions()
         {
-            var colliders = Colliders().ToList();
+            var colliders = Colliders();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
