@@ -293,7 +293,7 @@ public static class Scenes
             Clip("player_catch", 8, false, "", ":catchOn", "", "", ":catchOff", ""),
             Clip("player_miss", 8, false, "", ":SE_MISS", ":WakeUp", ""),
             Clip("player_open", 4, true, ""),
-            Clip("player_surprise", 4, false, ""),
+            Clip("player_surprise", 4, false, ":WakeUp"),
             Clip("player_wait", 4, true, ""),
             Clip("player_gameover", 4, false, ""),
             Clip("player", 4, false, ""),

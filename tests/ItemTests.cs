@@ -19,6 +19,8 @@ public class ItemTests : Play
         Until(() => Log.Contains("sound TRAPDAMAGE"));
         Assert.Equal("player_surprise", Shows("Player"));
         Until(() => Log.Contains("sound LITTLEWAKE"), 0.2f);
+        Assert.True(Visible("SleepIcon2"));
+        Assert.False(Visible("SleepIcon3"));
         Host.Wait(0.95f);
         Until(() => Shows("Player") == "player_wait");
         Assert.Equal("257 230", At("Player"));
