@@ -17,14 +17,14 @@ public static class Host
         while ((line = Console.ReadLine()) != null && Run(line)) { }
     }
 
-    // A clean world, then the first scene (or the ad sample) and its first frame.
+    // A clean world, then the first scene (or the ad sample) and its first frame; the first scene runs on to the title's first frame.
     public static void Boot(bool sample = false)
     {
         World.Reset(typeof(GameMan).Assembly);
         World.sceneBuilder = Scenes.Build;
         held = false;
         World.LoadScene(sample ? "sample" : "first");
-        Frame();
+        do Frame(); while (Application.loadedLevelName == "first");
     }
 
     public static void Frame() { World.Frame(held, mouse); }

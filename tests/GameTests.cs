@@ -91,7 +91,10 @@ public class GameTests : Play
         Miss();
         Until(() => Visible("toTitle"));
         TapOn("toTitle");
+        Until(() => Visible("StartButton"));
         Assert.Equal("scene title", Log.Last());
+        Assert.Equal("title_continue", Shows("StartButton"));
+        Assert.False(Visible("StartEffect"));
     }
 
     [Fact]

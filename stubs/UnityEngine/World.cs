@@ -85,6 +85,13 @@ namespace UnityEngine
             Input.down = held && !Input.held;
             Input.up = !held && Input.held;
             Input.held = held;
+            if (levelToLoad != null)
+            {
+                string name = levelToLoad;
+                levelToLoad = null;
+                foreach (var root in objects.Where(o => o.transform.parent == null && !o.keep).ToList()) DestroyNow(root);
+                LoadScene(name);
+            }
             for (bool more = true; more;)
             {
                 more = false;
@@ -105,13 +112,6 @@ namespace UnityEngine
                 var list = pendingDestroy.ToList();
                 pendingDestroy.Clear();
                 list.ForEach(DestroyNow);
-            }
-            if (levelToLoad != null)
-            {
-                string name = levelToLoad;
-                levelToLoad = null;
-                foreach (var root in objects.Where(o => o.transform.parent == null && !o.keep).ToList()) DestroyNow(root);
-                LoadScene(name);
             }
             frame++;
         }
