@@ -27,6 +27,22 @@ public class ComponentTests : Play
         drag(100, 500);
         drag(100, 500);
         Assert.Equal(0, drag(100, 500));
+        pages.scrollDirc = PageMan.SCROLL_DIRCTION.V;
+        Host.Drag(320, 500, 320, 100);
+        Host.Wait(1);
+        Assert.Equal((0f, -640f), (pages.transform.position.x, pages.transform.position.y));
+    }
+
+    [Fact]
+    public void ScrollStopsASideDragAtItsEnds()
+    {
+        Boot();
+        var scroller = new GameObject("Scroll").AddComponent<scroll>();
+        scroller.maxPos = new Vector3(200, 0, 0);
+        Host.Drag(100, 480, 600, 480);
+        Assert.Equal(200, scroller.transform.position.x);
+        Host.Drag(600, 480, 100, 480);
+        Assert.Equal(0, scroller.transform.position.x);
     }
 
     [Fact]

@@ -23,7 +23,11 @@ public class HomePage : MonoBehaviour {
 		
 		// Fires once the button is no longer held, even if the pointer left this object.
 		if (!Input.GetMouseButton(0) && isWaitingTapOff) {
+#if UNITY_IPHONE
+			Application.OpenURL (iOS);
+#else
 			Application.OpenURL (Android);
+#endif
 
 			GetComponent<Renderer>().material.mainTexture = normalTex;
 			isWaitingTapOff = false;

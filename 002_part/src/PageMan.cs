@@ -107,7 +107,7 @@ public class PageMan : MonoBehaviour
                                 pageIndex++;	
 				
                                 //スクロール後の位置を決める
-                                autoPosition=new Vector3 (pageIndex * screenSize * autoScrollDirc, this.transform.position.y, this.transform.position.z);
+                                autoPosition=new Vector3 (scrollDirc == SCROLL_DIRCTION.H ? pageIndex * screenSize * autoScrollDirc : this.transform.position.x, scrollDirc == SCROLL_DIRCTION.H ? this.transform.position.y : pageIndex * screenSize * autoScrollDirc, this.transform.position.z);
 			
                                 //現在の位置
                                 autoStartPosition=this.transform.position;
@@ -125,7 +125,7 @@ public class PageMan : MonoBehaviour
                                 pageIndex--;	
 				
                                 //スクロール後の位置を決める
-                                autoPosition=new Vector3 (pageIndex * screenSize * autoScrollDirc, this.transform.position.y, this.transform.position.z);
+                                autoPosition=new Vector3 (scrollDirc == SCROLL_DIRCTION.H ? pageIndex * screenSize * autoScrollDirc : this.transform.position.x, scrollDirc == SCROLL_DIRCTION.H ? this.transform.position.y : pageIndex * screenSize * autoScrollDirc, this.transform.position.z);
 				
                                 //現在の位置
                                 autoStartPosition=this.transform.position;

@@ -96,6 +96,16 @@ public class scroll : MonoBehaviour
             float x = transform.position.x + dx;
             float y = transform.position.y + dy;
 
+            if( x < minPos.x )
+            {
+                x = minPos.x;
+            }
+
+            if( x > maxPos.x )
+            {
+                x = maxPos.x;
+            }
+
             if( y < minPos.y )
             {
                 y = minPos.y;
