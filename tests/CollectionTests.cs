@@ -1,12 +1,9 @@
-using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class CollectionTests : Play
 {
-    static float Y(string name) { return float.Parse(Line(name)[2], CultureInfo.InvariantCulture); }
-
     [Fact]
     public void TheCollectionShowsWonTreasuresTheirInfoAndStoriesAndScrolls()
     {

@@ -25,13 +25,14 @@ public abstract class Play : IDisposable
     protected static string Shows(string name) { return Line(name)?[3] ?? ""; }
     protected static string At(string name) { return Line(name)[1] + " " + Line(name)[2]; }
     protected static float X(string name) { return float.Parse(Line(name)[1], CultureInfo.InvariantCulture); }
+    protected static float Y(string name) { return float.Parse(Line(name)[2], CultureInfo.InvariantCulture); }
     protected static int Count(string line) { return Log.Count(l => l == line); }
     protected static int Seen(string name) { return Host.Screen().Count(l => l.StartsWith(name + " ")); }
 
     protected static void TapOn(string name)
     {
         Assert.True(Visible(name), name + " is not on screen");
-        Host.Tap(X(name), float.Parse(Line(name)[2], CultureInfo.InvariantCulture));
+        Host.Tap(X(name), Y(name));
     }
 
     protected static void Until(Func<bool> done, float seconds = 20)
