@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[System.Serializable]
 public class Sample : MonoBehaviour
 {
     /// <summary>
@@ -12,20 +11,17 @@ public class Sample : MonoBehaviour
         // y=200.
         int i = 0;
         float margin_left = 0;
-        if (UnityEngine.GUI.Button(new Rect(margin_left, i++ * 100, Screen.width, 100), "Hide Ad"))
+        if (GUI.Button(new Rect(margin_left, i++ * 100, Screen.width, 100), "Hide Ad"))
         {
             GameObject.Find("AdMobManager").SendMessage("Hide");
         }
-        float margin_left_ = 0;
-        if (UnityEngine.GUI.Button(new Rect(margin_left_, i++ * 100, Screen.width, 100), "Show Ad"))
+        if (GUI.Button(new Rect(margin_left, i++ * 100, Screen.width, 100), "Show Ad"))
         {
             GameObject.Find("AdMobManager").SendMessage("Show");
         }
-        float margin_left__ = 0;
-        if (UnityEngine.GUI.Button(new Rect(margin_left__, i++ * 100, Screen.width, 100), "Refresh Ad"))
+        if (GUI.Button(new Rect(margin_left, i++ * 100, Screen.width, 100), "Refresh Ad"))
         {
             GameObject.Find("AdMobManager").SendMessage("RequestBanner");
         }
     }
-    public virtual void Main() {}
 }
