@@ -54,8 +54,8 @@ public class PlayerAnim : MonoBehaviour {
 			animName[i] = animation.clips[i].name;
 		}
 
-		anim.animationCompleteDelegate = (tk2dAnimatedSprite.AnimationCompleteDelegate)animComplete;
-		anim.animationEventDelegate = (tk2dAnimatedSprite.AnimationEventDelegate)OnAnimEvent;
+		anim.animationCompleteDelegate = animComplete;
+		anim.animationEventDelegate = OnAnimEvent;
 
 	}
 
@@ -187,8 +187,8 @@ public class PlayerAnim : MonoBehaviour {
 		tk2dSpriteAnimationClip animationClip = anim.CurrentClip;
 		// Clip length in 60 fps frames, e.g. 8 frames at 12 fps gives 40. Each Update then adds
 		// 1/moveCount/40, so one clip covers one step if updates run at 60 per second.
-		float frameCount = (((float)animationClip.frames.Length / 
-							(float)animationClip.fps)*60.0f);
+		float frameCount = ((animationClip.frames.Length / 
+							animationClip.fps)*60.0f);
 		
 		distance += 1.0f/moveCount/frameCount;
 		distance = Mathf.Min(distance, 1.0f);

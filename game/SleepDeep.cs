@@ -8,7 +8,7 @@ public class SleepDeep : MonoBehaviour {
 	void Start () {
 		anim = GetComponent<tk2dAnimatedSprite>();
 
-		anim.animationCompleteDelegate = (tk2dAnimatedSprite.AnimationCompleteDelegate)animComplete;
+		anim.animationCompleteDelegate = animComplete;
 	}
 	
 	// Update is called once per frame

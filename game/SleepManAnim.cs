@@ -31,8 +31,8 @@ public class SleepManAnim : MonoBehaviour {
 			animName[i] = animation.clips[i].name;
 		}
 
-		anim.animationCompleteDelegate = (tk2dAnimatedSprite.AnimationCompleteDelegate)animComplete;
-		anim.animationEventDelegate = (tk2dAnimatedSprite.AnimationEventDelegate)OnAnimEvent;
+		anim.animationCompleteDelegate = animComplete;
+		anim.animationEventDelegate = OnAnimEvent;
 	}
 
 	// Update is called once per frame

@@ -8,7 +8,7 @@ public class SleepSpark : MonoBehaviour {
 	void Start () {
 		anim = GetComponent<tk2dAnimatedSprite>();
 
-		anim.animationCompleteDelegate = (tk2dAnimatedSprite.AnimationCompleteDelegate)animComplete;
+		anim.animationCompleteDelegate = animComplete;
 
 		// Sound plays on spawn. The object destroys itself when its clip ends.
 		GameObject.Find("SoundMan").SendMessage("PlaySE",SoundMan.SE.SLEEPSPARK);
