@@ -4,7 +4,7 @@ public class Collections : MonoBehaviour {
 
 	public GameObject collectionInfo;
 
-	public GameObject[] story = new GameObject[5];	// ストーリーTEX
+	public GameObject[] story = new GameObject[storyCount];	// ストーリーTEX
 	public const int storyCount = 5;	// ストーリー数
 
 	public float[] size = new float[3];
@@ -49,7 +49,7 @@ public class Collections : MonoBehaviour {
 	/* 宝情報を開く */
 	private void OpenTreasureInfo(int id) {
 		// 宝画像
-		if(id <= 20){
+		if(id <= GameMan.stageCount){
 			// Ids up to 20 open a treasure panel.
 			GameObject go = Instantiate(collectionInfo) as GameObject;
 			go.SendMessage("SetTreasureID", id);
@@ -57,7 +57,7 @@ public class Collections : MonoBehaviour {
 		// ストーリー画像
 		else{
 			// Ids 21 to 25 map to story[0] through story[4], so larger ids run past the array.
-			GameObject go = Instantiate(story[id-21]) as GameObject;
+			GameObject go = Instantiate(story[id-GameMan.stageCount-1]) as GameObject;
 			go.name = "Story";
 		}
 	}

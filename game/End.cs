@@ -22,7 +22,7 @@ public class End : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		GameObject.Find("TreasureMan").SendMessage("GetStory",4);
+		GameObject.Find("TreasureMan").SendMessage("GetStory",GameMan.storyCount-1);
 		GameObject.Find("TreasureMan").SendMessage("SaveTreasureProgress");
 
 		GameObject.Destroy(GameObject.Find("FadeOut"));

@@ -29,13 +29,13 @@ public class GameMan : MonoBehaviour {
 	
 	// 変数
 	public int stageNow;					// 今何面か
-	public GameObject[] stageList = new GameObject[20];	// ステージリスト
-	public GameObject[] storyList = new GameObject[5];	// ストーリーリスト
+	public GameObject[] stageList = new GameObject[stageCount];	// ステージリスト
+	public GameObject[] storyList = new GameObject[storyCount];	// ストーリーリスト
 	public const int stageCount = 20;		// 全ステージ数
 	public const int storyCount = 5;		// ストーリー数
-	public int[] storyEntryStage = new int[5];	// ストーリー出現ステージ
+	public int[] storyEntryStage = new int[storyCount];	// ストーリー出現ステージ
 	public float itemEntryTime = 3.0f;
-	public float[] itemEntryTimeList = new float[4];
+	public float[] itemEntryTimeList = new float[(int)SPEED_LEVEL.COUNT];
 	private bool isItemMoverEntry;
 	static public bool isDoubleTapped;
 	public Vector3 sleepManPos;

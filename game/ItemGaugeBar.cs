@@ -4,7 +4,7 @@ public class ItemGaugeBar : MonoBehaviour
 {
 
 		public float time=10.0f;
-		public float[] timeMax=new float[4];
+		public float[] timeMax=new float[(int)GameMan.SPEED_LEVEL.COUNT];
 		float barRange=125.0f;
 		private Vector3 startPosition;
 	

@@ -10,7 +10,7 @@ public class ItemGet : MonoBehaviour
 		public TextMesh nameText;
 		public TextMesh infoText;
 		
-		public int[] fireworkNum=new int[4];
+		public int[] fireworkNum=new int[(int)GameMan.SPEED_LEVEL.COUNT];
 
 		public const int effectMax=4;
 		public GameObject[] particle=new GameObject[effectMax];
@@ -98,7 +98,7 @@ public class ItemGet : MonoBehaviour
 		{
 				// From stageNow 19 onward it goes to the next stage. Earlier stages go to the next
 				// day.
-				if (GameObject.Find ("GameMan").GetComponent<GameMan> ().stageNow >= 19) {
+				if (GameObject.Find ("GameMan").GetComponent<GameMan> ().stageNow >= GameMan.stageCount - 1) {
 						GameObject.Find ("GameMan").SendMessage ("GotoNextStage");
 				} else {
 						GameObject.Find ("GameMan").SendMessage ("GotoNextDay");

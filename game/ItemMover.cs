@@ -15,8 +15,8 @@ public class ItemMover : MonoBehaviour
 		
 		private tk2dAnimatedSprite anim;
 		private STATE state;
-		public float[] moveSpeedList=new float[4];
-		public int[] waitMaxList=new int[4];
+		public float[] moveSpeedList=new float[(int)GameMan.SPEED_LEVEL.COUNT];
+		public int[] waitMaxList=new int[(int)GameMan.SPEED_LEVEL.COUNT];
 		float minX=-285.0f;
 		float moveSpeed=4.0f;
 		float startX=320.0f;

@@ -37,7 +37,7 @@ public class PageMan : MonoBehaviour
 	
 	
         //ページの生成位置の設定用
-        public GameObject[] pageList=new GameObject[3];
+        public GameObject[] pageList=new GameObject[pageMax];
 	
         //スクロールしている画面のサイズ
         public float screenSize=640.0f;

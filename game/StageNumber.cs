@@ -14,7 +14,7 @@ public class StageNumber : MonoBehaviour {
 		string name = "Stage_"+index.ToString("D2");
 		sprite.SetSprite(name);
 
-		if (index == 20){
+		if (index == GameMan.stageCount){
 			GetComponent<Renderer>().enabled = false;
 		}
 	}

@@ -16,7 +16,7 @@ public class StageTitle : MonoBehaviour {
 		sprite = GetComponent<tk2dSprite>();
 		int index = GameObject.Find("GameMan").GetComponent<GameMan>().stageNow;
 		// The final stage, index 19, uses the Stage_20 sprite.
-		if (index == 19){
+		if (index == GameMan.stageCount - 1){
 			sprite.SetSprite("Stage_20");
 		}
 	}

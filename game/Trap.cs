@@ -16,7 +16,7 @@ public class Trap : MonoBehaviour {
 	/// This is indexed by (int)GameMan.level, so it needs an entry for every level value used, or
 	/// Start and Stop go out of range.
 	/// </summary>
-	public float[] trapSleepTimeList = new float[4];
+	public float[] trapSleepTimeList = new float[(int)GameMan.SPEED_LEVEL.COUNT];
 	/// <summary>
 	/// Each trap has an even chance to start with the long sleep, which is the seed times this
 	/// level's multiplier, instead of the short one.

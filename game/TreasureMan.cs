@@ -36,7 +36,7 @@ public class TreasureMan : MonoBehaviour {
 	
 	void GetStory(int storyIndex){
 		// Story treasures take slots 20 onward, so storyIndex must be between 0 and 4.
-		treasureList[20 + storyIndex] = 1;
+		treasureList[GameMan.stageCount + storyIndex] = 1;
 	}
 
 	void SaveTreasureProgress()

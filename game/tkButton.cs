@@ -22,7 +22,7 @@ public class tkButton : MonoBehaviour
         // Kept so toCollection can put back the starting sprite after the selected one was shown.
         normalSprite = def.name;
 
-        if( isNextButton && GameObject.Find("GameMan").GetComponent<GameMan>().stageNow >= 19 )
+        if( isNextButton && GameObject.Find("GameMan").GetComponent<GameMan>().stageNow >= GameMan.stageCount - 1 )
         {
             normalSprite = "Clear_ToEND_off";
             selectSprite = "Clear_ToEND_on";
