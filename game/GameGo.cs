@@ -19,8 +19,7 @@ public class GameGo : MonoBehaviour {
 
 	private void animComplete(tk2dAnimatedSprite sprite, int clipId) {
 		// When the GO clip ends, removes the GameStart countdown object along with itself.
-		GameObject done = GameObject.Find("GameStart");
-		Destroy(done);
+		Destroy(GameObject.Find("GameStart"));
 		Destroy(this.gameObject);
 	}
 }

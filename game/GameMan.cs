@@ -176,9 +176,9 @@ public class GameMan : MonoBehaviour {
 		}
 
 		// 移動岩消す
-		GameObject remover = GameObject.Find("ItemMover(Clone)");
-		if(remover){
-			Destroy(remover);
+		GameObject mover = GameObject.Find("ItemMover(Clone)");
+		if(mover){
+			Destroy(mover);
 		}
 
 		// 時間停止消す
@@ -188,9 +188,9 @@ public class GameMan : MonoBehaviour {
 		}
 
 		// 移動補助消す
-		GameObject emove = GameObject.Find("ItemEasyMove(Clone)");
-		if(emove){
-			Destroy(emove);
+		GameObject easyMove = GameObject.Find("ItemEasyMove(Clone)");
+		if(easyMove){
+			Destroy(easyMove);
 		}
 
 	}
@@ -305,13 +305,13 @@ public class GameMan : MonoBehaviour {
 
 	// アイテム効果を破棄
 	private void DeleteItemEffect() {
-		GameObject e = GameObject.Find("ItemEasyMove(Clone)");
-		GameObject s = GameObject.Find("ItemStopTrap(Clone)");
-		if(e){
-			Destroy(e);
+		GameObject easyMove = GameObject.Find("ItemEasyMove(Clone)");
+		GameObject stopTrap = GameObject.Find("ItemStopTrap(Clone)");
+		if(easyMove){
+			Destroy(easyMove);
 		}
-		if(s){
-			Destroy(s);
+		if(stopTrap){
+			Destroy(stopTrap);
 		}
 	}
 
@@ -323,9 +323,9 @@ public class GameMan : MonoBehaviour {
 		go.name = "GameOver";
 
 		// 移動岩
-		GameObject go2 = GameObject.Find("ItemMover(Clone)");
-		if(go2){
-			Destroy(go2);
+		GameObject mover = GameObject.Find("ItemMover(Clone)");
+		if(mover){
+			Destroy(mover);
 		}
 	}
 

@@ -17,7 +17,6 @@ public class ItemEffect : MonoBehaviour
 		
 		void Update ()
 		{
-				;
 		}
 		
 		//animation終了

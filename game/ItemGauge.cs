@@ -65,7 +65,7 @@ public class ItemGauge : MonoBehaviour
 								
 							case ITEM_TYPE.STOP_TRAP:
 								//トラップを動かす
-								GameObject[] trap=GameObject.FindGameObjectsWithTag("Trap");;
+								GameObject[] trap=GameObject.FindGameObjectsWithTag("Trap");
 								for(int i=0;i<trap.Length;i++)
 								{
 									trap[i].SendMessage("Restart");

@@ -11,8 +11,8 @@ public class StageNumber : MonoBehaviour {
 		// stageNow is zero-based and the sprite number one-based, e.g. stageNow 4 shows
 		// "Stage_05". The number is hidden on stage 20.
 		int index = GameObject.Find("GameMan").GetComponent<GameMan>().stageNow + 1;
-		string name = "Stage_"+index.ToString("D2");
-		sprite.SetSprite(name);
+		string spriteName = "Stage_"+index.ToString("D2");
+		sprite.SetSprite(spriteName);
 
 		if (index == GameMan.stageCount){
 			GetComponent<Renderer>().enabled = false;

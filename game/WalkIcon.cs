@@ -179,14 +179,13 @@ public class WalkIcon : MonoBehaviour {
 
 	void SetVisible( bool isVisible )
 	{
-		bool isInvincibleCheck = true;
 		GetComponent<Renderer>().enabled = isVisible;
 		if( !isVisible )
 		{
 			// Stopping halts frame events, so canWalk keeps whatever value it had when the icon
 			// was hidden.
 			anim.Stop();
-		}else if( isVisible == isInvincibleCheck )
+		}else
 		{
 			anim.Play();
 		}
